@@ -117,8 +117,8 @@ namespace EvvoTra
                 if (Sensor_WaitForTabletModeStateChange())
                 {
                     Come_Back_Rotation = true;
-                    // The debounce counter is not reset when orientations match, so earlier
-                    // mismatches still count toward the wait.
+                    // The debounce counter is reset when orientations match, so only mismatches in
+                    // a row count toward the wait.
                     if (Acc_Or != Scr_Or)
                     {
                         if (Sample_To_Wait == Sample)
@@ -130,6 +130,10 @@ namespace EvvoTra
                         {
                             Sample_To_Wait = Sample_To_Wait + 1;      
                         }
+                    }
+                    else
+                    {
+                        Sample_To_Wait = 0;
                     }
                 }
                 else

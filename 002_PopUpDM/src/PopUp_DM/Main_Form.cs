@@ -352,14 +352,10 @@ namespace PopUp_DM
     private void linkLabel1_Click(object sender, EventArgs e)
     {
       Process EvvoTra = new Process(); // New Process.
-      string executablePath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);// The executable's directory path.
-      int sStringLength = executablePath.Length;
-      // CodeBase is a "file:\..." URI once passed through GetDirectoryName; the first 6 characters
-      // ("file:\") are removed to get a plain path.
-      executablePath = executablePath.Substring(6, sStringLength - 6);
+      string executablePath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);// The executable's directory path.
       try
       {
-        EvvoTra.StartInfo.FileName = executablePath + "\\EvvoTra.exe";
+        EvvoTra.StartInfo.FileName = Path.Combine(executablePath, "EvvoTra.exe");
         EvvoTra.StartInfo.Arguments = "Compass";
         EvvoTra.Start();
       }
@@ -475,25 +471,12 @@ namespace PopUp_DM
       this.MinimizeBox = false;
       this.Name = "Main_Form";
       this.ShowInTaskbar = false;
-      this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+      this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
       this.Text = "Magnetometer and Accelerometer Settings";
       this.TopMost = true;
       this.Load += new System.EventHandler(this.Form1_Load);
       this.ResumeLayout(false);
       this.PerformLayout();
-    }
-  }
-}
-
-public class Barra_V : System.Windows.Forms.ProgressBar
-{
-  protected override System.Windows.Forms.CreateParams CreateParams
-  {
-    get
-    {
-      System.Windows.Forms.CreateParams cp = base.CreateParams;
-      cp.Style |= 0x04;
-      return cp;
     }
   }
 }
