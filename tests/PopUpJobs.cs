@@ -11,7 +11,7 @@ using Notice = PopUp::PopUp_DM.Main_Form;
 
 /// <summary>
 /// The jobs of PopUp_DM.exe (P1-P8), run through its Main_Form, whose 330 ms poll the tests step
-/// by calling Update_Sensor_Tab as the timer does.
+/// by calling Update_Sensor_Tab as the timer does; one test lets the form run its own timers.
 /// </summary>
 public class PopUpJobs : IDisposable
 {
@@ -167,6 +167,53 @@ public class PopUpJobs : IDisposable
         Assert.Equal("Screen_Rotation_0\n", Host.Driver(() => Poll()));
         Display.Change_Orientation(90);
         Assert.Equal("", Host.Driver(() => Poll(8)));
+    }
+
+    /// <summary>
+    /// P2, P3 and P6 on the program's own timers, in an application domain of its own: a frozen
+    /// form there holds that domain's X11 driver, not the one the other tests use.
+    /// </summary>
+    [Fact]
+    public void P2_P3_P6_Run_On_The_Programs_Own_Timers()
+    {
+        AppDomain domain = AppDomain.CreateDomain("PopUp", null, AppDomain.CurrentDomain.SetupInformation);
+        OwnTimers run = (OwnTimers)domain.CreateInstanceAndUnwrap(typeof(OwnTimers).Assembly.FullName, typeof(OwnTimers).FullName);
+        Assert.Equal("up, hidden, up, Screen_Rotation_270", run.Steps());
+    }
+
+    /// <summary>
+    /// Runs the form on its own thread as Program.Main does; the test only waits and steers the
+    /// device file, and returns the steps that it saw, so a freeze ends the list.
+    /// </summary>
+    public class OwnTimers : MarshalByRefObject
+    {
+        public string Steps()
+        {
+            Host.Device("tablet_mode 0;mag_clients 1;calibration_quality 30;acceleration 1 0 0");
+            System.Drawing.Rectangle area = Screen.PrimaryScreen.WorkingArea;
+            Notice form = new Notice();
+            Thread ui = new Thread(() => Application.Run(form)) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Func<bool> up = () => form.Visible && form.Bottom <= area.Bottom + 5;
+            string seen = "";
+            try
+            {
+                if (!SpinWait.SpinUntil(up, 10000)) return seen;
+                form.BeginInvoke((MethodInvoker)Host.Find<Button>(form, "button1").PerformClick);
+                if (!SpinWait.SpinUntil(() => !form.Visible, 10000)) return seen += "up";
+                Host.Device("tablet_mode 0;mag_clients 1;calibration_quality 80;acceleration 1 0 0");
+                Thread.Sleep(1000);
+                Host.Device("tablet_mode 0;mag_clients 1;calibration_quality 30;acceleration 1 0 0");
+                if (!SpinWait.SpinUntil(up, 10000)) return seen += "up, hidden";
+                return seen += "up, hidden, up, " + Host.Driver(() => Host.Device("tablet_mode 1;acceleration 1 0 0"), "Screen_Rotation_270").Trim();
+            }
+            finally
+            {
+                form.BeginInvoke((MethodInvoker)delegate { Host.Close(form); Application.ExitThread(); });
+                ui.Join(5000);
+            }
+        }
     }
 
     [Fact]

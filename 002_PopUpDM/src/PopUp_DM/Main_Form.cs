@@ -167,22 +167,27 @@ namespace PopUp_DM
     {
       aTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnTimedEvent);
       aTimer.Interval = 330;
+      // Each timer raises Elapsed on the form's own thread: Mono's X11 driver deadlocks when Hide,
+      // Show or Location are set from a thread-pool thread.
+      aTimer.SynchronizingObject = this;
       aTimer.Enabled = true;
-      // Each System.Timers.Timer fires on a thread-pool thread, not the UI thread.
       GC.KeepAlive(aTimer);
       Timer_Slide_Up.Elapsed += new System.Timers.ElapsedEventHandler(OnTimedEvent_Up);
       // 1 ms ticks of 5 px each. A 130 px form needs 26 ticks, though real timer resolution makes
       // the slide slower.
       Timer_Slide_Up.Interval = 1;
+      Timer_Slide_Up.SynchronizingObject = this;
       Timer_Slide_Up.Enabled = false;
       GC.KeepAlive(Timer_Slide_Up);
       Timer_Slide_St.Elapsed += new System.Timers.ElapsedEventHandler(OnTimedEvent_St);
       // The notice stays up for 15 s before sliding down.
       Timer_Slide_St.Interval = 15000;
+      Timer_Slide_St.SynchronizingObject = this;
       Timer_Slide_St.Enabled = false;
       GC.KeepAlive(Timer_Slide_St);
       Timer_Slide_Dw.Elapsed += new System.Timers.ElapsedEventHandler(OnTimedEvent_Dw);
       Timer_Slide_Dw.Interval = 1;
+      Timer_Slide_Dw.SynchronizingObject = this;
       Timer_Slide_Dw.Enabled = false;
       GC.KeepAlive(Timer_Slide_Dw);
     }
