@@ -196,17 +196,16 @@ public class PopUpJobs : IDisposable
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             Func<bool> up = () => form.Visible && form.Bottom <= area.Bottom + 5;
-            string seen = "";
             try
             {
-                if (!SpinWait.SpinUntil(up, 10000)) return seen;
+                if (!SpinWait.SpinUntil(up, 10000)) return "";
                 form.BeginInvoke((MethodInvoker)Host.Find<Button>(form, "button1").PerformClick);
-                if (!SpinWait.SpinUntil(() => !form.Visible, 10000)) return seen += "up";
+                if (!SpinWait.SpinUntil(() => !form.Visible, 10000)) return "up";
                 Host.Device("tablet_mode 0;mag_clients 1;calibration_quality 80;acceleration 1 0 0");
                 Thread.Sleep(1000);
                 Host.Device("tablet_mode 0;mag_clients 1;calibration_quality 30;acceleration 1 0 0");
-                if (!SpinWait.SpinUntil(up, 10000)) return seen += "up, hidden";
-                return seen += "up, hidden, up, " + Host.Driver(() => Host.Device("tablet_mode 1;acceleration 1 0 0"), "Screen_Rotation_270").Trim();
+                if (!SpinWait.SpinUntil(up, 10000)) return "up, hidden";
+                return "up, hidden, up, " + Host.Driver(() => Host.Device("tablet_mode 1;acceleration 1 0 0"), "Screen_Rotation_270").Trim();
             }
             finally
             {
