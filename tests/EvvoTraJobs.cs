@@ -74,24 +74,31 @@ public class EvvoTraJobs : IDisposable
     }
 
     [Fact]
-    public void E4_Compass_Tab_Follows_The_Heading()
+    public void E4_Compass_Tab_Follows_The_Heading_On_The_Forms_Own_Thread()
     {
-        Open();
-        Image first = Host.Find<PictureBox>(Form, "Compass_Image").Image;
-        Assert.True(Host.Until(() => Text("Compass_Degree") == "123"));
-        Assert.NotSame(first, Host.Find<PictureBox>(Form, "Compass_Image").Image);
-        Host.Device("heading 45");
-        Assert.True(Host.Until(() => Text("Compass_Degree") == "45"));
+        Control.CheckForIllegalCrossThreadCalls = true;
+        try
+        {
+            Open();
+            Image first = Host.Find<PictureBox>(Form, "Compass_Image").Image;
+            Assert.True(Host.Until(() => Text("Compass_Degree") == "123"));
+            Assert.NotSame(first, Host.Find<PictureBox>(Form, "Compass_Image").Image);
+            Host.Device("heading 45");
+            Assert.True(Host.Until(() => Text("Compass_Degree") == "45"));
+        }
+        finally { Control.CheckForIllegalCrossThreadCalls = false; }
     }
 
     [Fact]
-    public void E5_Bars_Map_Minus_2_To_2_G_Onto_0_To_4000_And_Keep_The_Last_Good_Reading()
+    public void E5_Bars_Map_Minus_2_To_2_G_Onto_0_To_4000_Stop_At_The_Ends_And_Keep_The_Last_Good_Reading()
     {
         Open("FreeFall");
         Assert.True(Host.Until(() => Bar("barra_V_X") == 2500 && Bar("barra_V_Y") == 0 && Bar("barra_V_Z") == 4000));
         Host.Device("acceleration 0.5 -2 two");
         Thread.Sleep(500);
         Assert.Equal(2500, Bar("barra_V_X"));
+        Host.Device("acceleration 3 -2.5 0");
+        Assert.True(Host.Until(() => Bar("barra_V_X") == 4000 && Bar("barra_V_Y") == 0 && Bar("barra_V_Z") == 2000));
     }
 
     [Fact]
@@ -174,10 +181,12 @@ public class EvvoTraJobs : IDisposable
     }
 
     [Fact]
-    public void E11_Without_Sensor_Platform_Shows_Line_27_And_Closes()
+    public void E11_Without_Sensor_Platform_Shows_Line_27_And_Closes_Without_Driver_Calls()
     {
         Environment.SetEnvironmentVariable("DEVICE_FILE", "/nonexistent/device.txt");
-        Assert.Contains("The sensors can't be used: no sensor platform was found on this system.", Host.Answer(() => Open()));
+        string driver = null;
+        Assert.Contains("The sensors can't be used: no sensor platform was found on this system.", Host.Answer(() => driver = Host.Driver(() => Open())));
+        Assert.Equal("", driver);
         Assert.True(Host.Until(() => Form.IsDisposed));
     }
 }

@@ -220,14 +220,16 @@ namespace EvvoTra
             {
                 MessageBox.Show(Messaggi[27], "", MessageBoxButtons.OK);
                 Close();
+                return;
             }
 
 
             //BARRA DEI TIMER
             aTimer.Elapsed += new ElapsedEventHandler(OnTimedEvent);
-            // About three refreshes per second. System.Timers.Timer raises Elapsed on a
-            // thread-pool thread.
+            // About three refreshes per second, raised on the form's own thread, so the ticks
+            // never overlap and the controls are changed only on the thread that made them.
             aTimer.Interval = 330;
+            aTimer.SynchronizingObject = this;
             aTimer.Enabled = true;
 
             GC.KeepAlive(aTimer);
@@ -342,10 +344,11 @@ namespace EvvoTra
             Int32 tmp_x, tmp_y, tmp_z;
             // Maps acceleration in g onto the 0..4000 range of the bars: -2 g gives 0, 0 g gives
             // 2000 (mid-bar) and +2 g gives 4000, matching the "- 2 g", "0 g" and " 2 g" marks
-            // beside the bars. A reading of 0.981 g becomes 2981.
-            tmp_x = (Int32)(fXAccel * 1000 + 2000);
-            tmp_y = (Int32)(fYAccel * 1000 + 2000);
-            tmp_z = (Int32)(fZAccel * 1000 + 2000);
+            // beside the bars. A reading of 0.981 g becomes 2981; readings beyond 2 g stop at the
+            // ends of the bars.
+            tmp_x = Math.Min(Math.Max((Int32)(fXAccel * 1000 + 2000), 0), 4000);
+            tmp_y = Math.Min(Math.Max((Int32)(fYAccel * 1000 + 2000), 0), 4000);
+            tmp_z = Math.Min(Math.Max((Int32)(fZAccel * 1000 + 2000), 0), 4000);
             barra_V_X.Value = tmp_x;
             barra_V_Y.Value = tmp_y;
             barra_V_Z.Value = tmp_z;
