@@ -12,8 +12,13 @@ struct DEVMODE_Head
     int dmFields, dmPositionX, dmPositionY, dmDisplayOrientation;
 };
 
+/*
+ * Mode -1 (ENUM_CURRENT_SETTINGS) reports the display's current orientation. The modes that the
+ * display lists, 0 and up, are one mode at the default orientation; past it there is none.
+ */
 int EnumDisplaySettings(const char *name, int mode, struct DEVMODE_Head *devmode)
 {
-    devmode->dmDisplayOrientation = AccMag_Display_Orientation;
+    if (mode != -1 && mode != 0) return 0;
+    devmode->dmDisplayOrientation = mode == -1 ? AccMag_Display_Orientation : 0;
     return 1;
 }

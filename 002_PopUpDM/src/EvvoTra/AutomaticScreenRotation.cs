@@ -101,9 +101,12 @@ namespace EvvoTra
       
             AR = Registry.CurrentUser;
             AR = AR.OpenSubKey(@"Software\DalbeRio\Magneto");
-            Object oVal = AR.GetValue("Display_Enable");
-            path = oVal.ToString();
-            AR.Close();
+            // The key is closed even when the value is missing.
+            using (AR)
+            {
+                Object oVal = AR.GetValue("Display_Enable");
+                path = oVal.ToString();
+            }
 
             if (path == "Enable") { return true; } else { return false;} 
         }
@@ -117,6 +120,8 @@ namespace EvvoTra
                 if (Sensor_WaitForTabletModeStateChange())
                 {
                     Come_Back_Rotation = true;
+                    // The wait for the turn back upright starts anew after tablet mode.
+                    Sample_To_Wait_Back = 0;
                     // The debounce counter is reset when orientations match, so only mismatches in
                     // a row count toward the wait.
                     if (Acc_Or != Scr_Or)
@@ -284,10 +289,11 @@ namespace EvvoTra
         {
             int Orientation;
             // Set up the data structure
-            int modeNum = 0;
+            int modeNum = -1;
             DEVMODE dm = new DEVMODE();
-            // Mode -1 (ENUM_CURRENT_SETTINGS) would read the current mode. Mode 0 reads the first
-            // mode the driver lists, with a null name meaning the current display.
+            dm.dmSize = (short)Marshal.SizeOf(typeof(DEVMODE));
+            // Mode -1 (ENUM_CURRENT_SETTINGS) reads the current mode of the current display (a null
+            // name); mode 0 and up would read the modes the driver lists.
             EnumDisplaySettings(null, modeNum, ref dm);
             switch (Convert.ToString(dm.dmDisplayOrientation))
             {

@@ -18,11 +18,14 @@ namespace EvvoTra
     {
         String path = "";
 
-        // Throws if the subkey or the value does not exist, because of the null dereference.
+        // Throws if the subkey or the value does not exist, because of the null dereference; the
+        // subkey is closed either way.
         KeyR = KeyR.OpenSubKey(Subkey);
-        Object oVal = KeyR.GetValue(Key);
-        path = oVal.ToString();
-        KeyR.Close();
+        using (KeyR)
+        {
+            Object oVal = KeyR.GetValue(Key);
+            path = oVal.ToString();
+        }
         // Plain ordinal comparison, so the case must match exactly.
         if (path == Valore) {return true;} else{return false;} 
     }
@@ -39,9 +42,11 @@ namespace EvvoTra
         String path = "";
 
         KeyR = KeyR.OpenSubKey(Subkey);
-        Object oVal = KeyR.GetValue(Key);
-        path = oVal.ToString();
-        KeyR.Close();
+        using (KeyR)
+        {
+            Object oVal = KeyR.GetValue(Key);
+            path = oVal.ToString();
+        }
         return path;
     }
 //#####################################################################################################

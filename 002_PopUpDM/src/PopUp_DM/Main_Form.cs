@@ -243,11 +243,12 @@ namespace PopUp_DM
     }
     
     /// <summary>
-    /// Also called by the close button and the link, so the 15 s wait is skipped and the slide-down
-    /// starts at once.
+    /// Also called by the close button and the link, so the 15 s wait is skipped, a slide-up still
+    /// running stops and the slide-down starts at once.
     /// </summary>
     public void Timer_Stay()
     {
+      Timer_Slide_Up.Enabled = false;
       Timer_Slide_St.Stop();
       Timer_Slide_St.Enabled = false;
       Timer_Slide_Dw.Enabled = true;
@@ -367,6 +368,7 @@ namespace PopUp_DM
       catch(Exception) 
       { 
       }
+      EvvoTra.Dispose();
       Timer_Stay();
     }
 
