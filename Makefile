@@ -3,8 +3,8 @@
 OUT = bin
 
 all: $(OUT)/libAccMagDriver.so $(OUT)/libuser32.so
-	dotnet build 001_EvvoTra/src/EvvoTra.csproj
-	dotnet build 002_PopUpDM/src/PopUp_DM/PopUp_DM.csproj
+	dotnet build EvvoTra/EvvoTra.csproj
+	dotnet build PopUp_DM/PopUp_DM.csproj
 
 $(OUT)/libAccMagDriver.so: stubs/AccMagDriver/AccMagDriver.c
 	mkdir -p $(OUT)
