@@ -96,7 +96,7 @@ namespace EvvoTra
         /// </summary>
         public Boolean Check_ScreenRotation_In_Registry()
         {
-            String path = "";
+            String sVal = "";
             RegistryKey AR;
       
             AR = Registry.CurrentUser;
@@ -105,10 +105,10 @@ namespace EvvoTra
             using (AR)
             {
                 Object oVal = AR.GetValue("Display_Enable");
-                path = oVal.ToString();
+                sVal = oVal.ToString();
             }
 
-            if (path == "Enable") { return true; } else { return false;} 
+            if (sVal == "Enable") { return true; } else { return false;} 
         }
         
         public void Check_ScreenRotation(float AccX, float AccY, float AccZ)

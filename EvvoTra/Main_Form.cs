@@ -116,7 +116,7 @@ namespace EvvoTra
         private void Form1_Load(object sender, EventArgs e)
         {
             Assembly _assembly;
-            Stream _imageStream;
+            Stream _languageStream;
             Int32 i = 0;
 
             try
@@ -126,11 +126,10 @@ namespace EvvoTra
                 // ".txt". Each line of that file fills the next Messaggi slot, so the line order
                 // is the index contract used below (for example 13 is the "enabled" status and 12
                 // is "disabled").
-                _imageStream = _assembly.GetManifestResourceStream( _assembly.GetName().Name.ToString()+".Languages."+ Lang_Sel.Get_Language_Selected() + ".txt");
-                Lang_Sel.Get_Language_ANSI();
+                _languageStream = _assembly.GetManifestResourceStream( _assembly.GetName().Name+".Languages."+ Lang_Sel.Get_Language_Selected() + ".txt");
                 // The text file is decoded with the code page that Lang_Sel reports for the
                 // language, not with UTF-8.
-                StreamReader myStream = new StreamReader(_imageStream, Encoding.GetEncoding(Lang_Sel.Get_Language_ANSI()));
+                StreamReader myStream = new StreamReader(_languageStream, Encoding.GetEncoding(Lang_Sel.Get_Language_ANSI()));
                 while (myStream.Peek() != -1)
                 {
                     Messaggi[i] = myStream.ReadLine();
@@ -238,9 +237,9 @@ namespace EvvoTra
             Display_Image.Image = Properties.Resources.ASR_01;
 
             // CHECK DELLA REGISTRE: SE NON TOVO LA REGISTRE LA CREO
-            RegistryKey oki = Registry.CurrentUser.OpenSubKey(@"Software\DalbeRio\Magneto");
+            RegistryKey Magneto_Key = Registry.CurrentUser.OpenSubKey(@"Software\DalbeRio\Magneto");
             // A missing key means a first run: both features are written as "Enable" and applied.
-            if (oki != null)
+            if (Magneto_Key != null)
             {
                 // CHECK PER IL DISPLAY ROTATION ONOFF
                 if (Registro.Registry_Check(Registry.CurrentUser, @"Software\DalbeRio\Magneto", "Display_Enable", "Enable"))
@@ -270,7 +269,7 @@ namespace EvvoTra
                     FreeFall_Status.Text = Messaggi[12];
                     FreeFall_Descr.Text = Messaggi[17];                    
                 }
-                oki.Close();
+                Magneto_Key.Close();
             }
             else
             {
@@ -341,17 +340,13 @@ namespace EvvoTra
             }
 
             // BARRE DEGLI ACCELEROMETRI
-            Int32 tmp_x, tmp_y, tmp_z;
             // Maps acceleration in g onto the 0..4000 range of the bars: -2 g gives 0, 0 g gives
             // 2000 (mid-bar) and +2 g gives 4000, matching the "- 2 g", "0 g" and " 2 g" marks
             // beside the bars. A reading of 0.981 g becomes 2981; readings beyond 2 g stop at the
             // ends of the bars.
-            tmp_x = Math.Min(Math.Max((Int32)(fXAccel * 1000 + 2000), 0), 4000);
-            tmp_y = Math.Min(Math.Max((Int32)(fYAccel * 1000 + 2000), 0), 4000);
-            tmp_z = Math.Min(Math.Max((Int32)(fZAccel * 1000 + 2000), 0), 4000);
-            barra_V_X.Value = tmp_x;
-            barra_V_Y.Value = tmp_y;
-            barra_V_Z.Value = tmp_z;
+            barra_V_X.Value = Math.Min(Math.Max((Int32)(fXAccel * 1000 + 2000), 0), 4000);
+            barra_V_Y.Value = Math.Min(Math.Max((Int32)(fYAccel * 1000 + 2000), 0), 4000);
+            barra_V_Z.Value = Math.Min(Math.Max((Int32)(fZAccel * 1000 + 2000), 0), 4000);
 
         }
 

@@ -16,7 +16,7 @@ namespace EvvoTra
 //#####################################################################################################
     public Boolean Registry_Check(RegistryKey KeyR, String Subkey, String Key, String Valore)
     {
-        String path = "";
+        String sVal = "";
 
         // Throws if the subkey or the value does not exist, because of the null dereference; the
         // subkey is closed either way.
@@ -24,10 +24,10 @@ namespace EvvoTra
         using (KeyR)
         {
             Object oVal = KeyR.GetValue(Key);
-            path = oVal.ToString();
+            sVal = oVal.ToString();
         }
         // Plain ordinal comparison, so the case must match exactly.
-        if (path == Valore) {return true;} else{return false;} 
+        if (sVal == Valore) {return true;} else{return false;} 
     }
 
 //#####################################################################################################
@@ -39,15 +39,15 @@ namespace EvvoTra
 //#####################################################################################################
     public String Registry_Get(RegistryKey KeyR, String Subkey, String Key, String Valore)
     {
-        String path = "";
+        String sVal = "";
 
         KeyR = KeyR.OpenSubKey(Subkey);
         using (KeyR)
         {
             Object oVal = KeyR.GetValue(Key);
-            path = oVal.ToString();
+            sVal = oVal.ToString();
         }
-        return path;
+        return sVal;
     }
 //#####################################################################################################
 // Registry_Set

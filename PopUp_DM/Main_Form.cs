@@ -104,12 +104,12 @@ namespace PopUp_DM
       Manage_Languages();
       Manage_Timers();
       Manage_WorkingArea();
-      RegistryKey clavePermisos;
-      clavePermisos = Registry.CurrentUser.OpenSubKey("Software\\DalbeRio\\Magneto");
-      if(clavePermisos != null)
+      RegistryKey Magneto_Key;
+      Magneto_Key = Registry.CurrentUser.OpenSubKey("Software\\DalbeRio\\Magneto");
+      if(Magneto_Key != null)
       {
         Registro.Registry_Set(Registry.CurrentUser, "Software\\DalbeRio\\Magneto", "FreeFall_Enable", "Enable");
-        clavePermisos.Close();
+        Magneto_Key.Close();
       }
       else
         {
@@ -212,7 +212,7 @@ namespace PopUp_DM
 
     private void OnTimedEvent(object source, ElapsedEventArgs e)
     {
-      Update_Sensor_Tab();
+      Check_Sensors();
     }
 
     private void OnTimedEvent_Up(object source, ElapsedEventArgs e)
@@ -276,7 +276,7 @@ namespace PopUp_DM
       }
     }
    
-    public void Update_Sensor_Tab()
+    public void Check_Sensors()
     {
       // The timer is paused while this runs so slow driver calls cannot overlap ticks. It is
       // enabled again at the end, but an exception here leaves it off.

@@ -11,7 +11,7 @@ using Notice = PopUp::PopUp_DM.Main_Form;
 
 /// <summary>
 /// The jobs of PopUp_DM.exe (P1-P8), run through its Main_Form, whose 330 ms poll the tests step
-/// by calling Update_Sensor_Tab as the timer does; one test lets the form run its own timers.
+/// by calling Check_Sensors as the timer does; one test lets the form run its own timers.
 /// </summary>
 public class PopUpJobs : IDisposable
 {
@@ -39,7 +39,7 @@ public class PopUpJobs : IDisposable
 
     void Poll(int times = 1)
     {
-        for (int i = 0; i < times; i++) Form.Update_Sensor_Tab();
+        for (int i = 0; i < times; i++) Form.Check_Sensors();
     }
 
     int Bottom => Screen.GetWorkingArea(Form).Height;
