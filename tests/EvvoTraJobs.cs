@@ -5,7 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
-/// <summary>The jobs of EvvoTra.exe's settings window (E1-E11), run through its Main_Form.</summary>
+/// <summary>The jobs of EvvoTra.exe's settings window, run through its Main_Form.</summary>
 public class EvvoTraJobs : IDisposable
 {
     EvvoTra.Main_Form Form;
@@ -34,7 +34,7 @@ public class EvvoTraJobs : IDisposable
     int Bar(string name) => Host.Find<ProgressBar>(Form, name).Value;
 
     [Fact]
-    public void E1_Opens_On_The_Named_Tab_In_The_Size_Set_For_The_Dpi()
+    public void Opens_On_The_Named_Tab_In_The_Size_Set_For_The_Dpi()
     {
         foreach (var (command, tab) in new[] { ("Display", "T_DisplayRotation"), ("FreeFall", "T_FreeFall"), ("About", "T_About"), ("Compass", "T_Compass"), ("", "T_Compass"), ("Sideways", "T_Compass") })
         {
@@ -49,7 +49,7 @@ public class EvvoTraJobs : IDisposable
     }
 
     [Fact]
-    public void E2_Private_Messages_Switch_The_Tab()
+    public void Private_Messages_Switch_The_Tab()
     {
         Open();
         MethodInfo wndProc = Form.GetType().GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -61,7 +61,7 @@ public class EvvoTraJobs : IDisposable
     }
 
     [Fact]
-    public void E3_Texts_Come_From_The_Language_File()
+    public void Texts_Come_From_The_Language_File()
     {
         Open();
         Assert.Equal("Magnetometer and Accelerometer Settings", Form.Text);
@@ -74,7 +74,7 @@ public class EvvoTraJobs : IDisposable
     }
 
     [Fact]
-    public void E4_Compass_Tab_Follows_The_Heading_On_The_Forms_Own_Thread()
+    public void Compass_Tab_Follows_The_Heading_On_The_Forms_Own_Thread()
     {
         Control.CheckForIllegalCrossThreadCalls = true;
         try
@@ -90,7 +90,7 @@ public class EvvoTraJobs : IDisposable
     }
 
     [Fact]
-    public void E5_Bars_Map_Minus_2_To_2_G_Onto_0_To_4000_Stop_At_The_Ends_And_Keep_The_Last_Good_Reading()
+    public void Bars_Map_Minus_2_To_2_G_Onto_0_To_4000_Stop_At_The_Ends_And_Keep_The_Last_Good_Reading()
     {
         Open("FreeFall");
         Assert.True(Host.Until(() => Bar("barra_V_X") == 2500 && Bar("barra_V_Y") == 0 && Bar("barra_V_Z") == 4000));
@@ -102,7 +102,7 @@ public class EvvoTraJobs : IDisposable
     }
 
     [Fact]
-    public void E6_First_Start_Stores_Both_As_Enable_And_Enables_FreeFall()
+    public void First_Start_Stores_Both_As_Enable_And_Enables_FreeFall()
     {
         Host.Stored(null, null);
         Assert.Equal("FreeFall_Enable(1)\n", Host.Driver(() => Open()));
@@ -112,7 +112,7 @@ public class EvvoTraJobs : IDisposable
     }
 
     [Fact]
-    public void E6_Later_Starts_Read_Both_Back_And_Push_FreeFall()
+    public void Later_Starts_Read_Both_Back_And_Push_FreeFall()
     {
         Host.Stored("Disable", "Disable");
         Assert.Equal("FreeFall_Enable(0)\n", Host.Driver(() => Open()));
@@ -127,7 +127,7 @@ public class EvvoTraJobs : IDisposable
     }
 
     [Fact]
-    public void E7_Apply_Stores_Both_Pushes_FreeFall_And_Greys_Out()
+    public void Apply_Stores_Both_Pushes_FreeFall_And_Greys_Out()
     {
         Open();
         Box("EnableDisable_FreeFall").Checked = false;
@@ -141,7 +141,7 @@ public class EvvoTraJobs : IDisposable
     }
 
     [Fact]
-    public void E8_Ok_Applies_Then_Closes()
+    public void Ok_Applies_Then_Closes()
     {
         Open();
         Box("EnableDisable_FreeFall").Checked = false;
@@ -152,7 +152,7 @@ public class EvvoTraJobs : IDisposable
     }
 
     [Fact]
-    public void E9_Cancel_Closes_And_Stores_Nothing()
+    public void Cancel_Closes_And_Stores_Nothing()
     {
         Open();
         Box("EnableDisable_FreeFall").Checked = false;
@@ -164,7 +164,7 @@ public class EvvoTraJobs : IDisposable
     }
 
     [Fact]
-    public void E10_FreeFall_Box_Blanks_Its_Description_And_Either_Box_Enables_Apply()
+    public void FreeFall_Box_Blanks_Its_Description_And_Either_Box_Enables_Apply()
     {
         Open();
         Button("B_Gen_Apply").PerformClick();
@@ -181,7 +181,7 @@ public class EvvoTraJobs : IDisposable
     }
 
     [Fact]
-    public void E11_Without_Sensor_Platform_Shows_Line_27_And_Closes_Without_Driver_Calls()
+    public void Without_Sensor_Platform_Shows_Line_27_And_Closes_Without_Driver_Calls()
     {
         Environment.SetEnvironmentVariable("DEVICE_FILE", "/nonexistent/device.txt");
         string driver = null;

@@ -10,7 +10,7 @@ using Xunit;
 using Notice = PopUp::PopUp_DM.Main_Form;
 
 /// <summary>
-/// The jobs of PopUp_DM.exe (P1-P8), run through its Main_Form, whose 330 ms poll the tests step
+/// The jobs of PopUp_DM.exe, run through its Main_Form, whose 330 ms poll the tests step
 /// by calling Check_Sensors as the timer does; one test lets the form run its own timers.
 /// </summary>
 public class PopUpJobs : IDisposable
@@ -59,7 +59,7 @@ public class PopUpJobs : IDisposable
     string Text(string name) => Host.Find<Control>(Form, name).Text;
 
     [Fact]
-    public void P1_Start_Loads_Texts_Seeds_Registry_Turns_Upright_And_Stays_Below()
+    public void Start_Loads_Texts_Seeds_Registry_Turns_Upright_And_Stays_Below()
     {
         Host.Stored("Disable", "Disable");
         Display.Change_Orientation(90);
@@ -79,7 +79,7 @@ public class PopUpJobs : IDisposable
     }
 
     [Fact]
-    public void P2_Poor_Calibration_Slides_The_Notice_Up_Once_Per_Drop()
+    public void Poor_Calibration_Slides_The_Notice_Up_Once_Per_Drop()
     {
         Open();
         Host.Device("mag_clients 0;calibration_quality 30");
@@ -100,7 +100,7 @@ public class PopUpJobs : IDisposable
     }
 
     [Fact]
-    public void P3_X_Button_Slides_The_Notice_Down_At_Once()
+    public void X_Button_Slides_The_Notice_Down_At_Once()
     {
         Open();
         Host.Device("mag_clients 1;calibration_quality 30");
@@ -111,7 +111,7 @@ public class PopUpJobs : IDisposable
     }
 
     [Fact]
-    public void P4_Link_Starts_EvvoTra_From_The_PopUps_Folder_And_Slides_Down()
+    public void Link_Starts_EvvoTra_From_The_PopUps_Folder_And_Slides_Down()
     {
         Open();
         Host.Device("mag_clients 1;calibration_quality 30;heading 0");
@@ -132,7 +132,7 @@ public class PopUpJobs : IDisposable
     }
 
     [Fact]
-    public void P5_Ticked_Box_Stops_Further_Notices()
+    public void Ticked_Box_Stops_Further_Notices()
     {
         Open();
         Host.Find<CheckBox>(Form, "CHK_NoMessage").Checked = true;
@@ -145,7 +145,7 @@ public class PopUpJobs : IDisposable
     }
 
     [Fact]
-    public void P6_Tablet_Mode_Turns_The_Screen_To_The_Accelerometer_After_4_Polls()
+    public void Tablet_Mode_Turns_The_Screen_To_The_Accelerometer_After_4_Polls()
     {
         Host.Device("tablet_mode 1;acceleration 1 0 0");
         Open();
@@ -158,7 +158,7 @@ public class PopUpJobs : IDisposable
     }
 
     [Fact]
-    public void P7_Outside_Tablet_Mode_Turns_Upright_After_4_Polls_Once()
+    public void Outside_Tablet_Mode_Turns_Upright_After_4_Polls_Once()
     {
         Open();
         Display.Change_Orientation(90);
@@ -170,11 +170,12 @@ public class PopUpJobs : IDisposable
     }
 
     /// <summary>
-    /// P2, P3 and P6 on the program's own timers, in an application domain of its own: a frozen
-    /// form there holds that domain's X11 driver, not the one the other tests use.
+    /// The notice, the X button and tablet mode on the program's own timers, in an application
+    /// domain of its own: a frozen form there holds that domain's X11 driver, not the one the other
+    /// tests use.
     /// </summary>
     [Fact]
-    public void P2_P3_P6_Run_On_The_Programs_Own_Timers()
+    public void Notice_X_Button_And_Rotation_Run_On_The_Programs_Own_Timers()
     {
         AppDomain domain = AppDomain.CreateDomain("PopUp", null, AppDomain.CurrentDomain.SetupInformation);
         OwnTimers run = (OwnTimers)domain.CreateInstanceAndUnwrap(typeof(OwnTimers).Assembly.FullName, typeof(OwnTimers).FullName);
@@ -216,7 +217,7 @@ public class PopUpJobs : IDisposable
     }
 
     [Fact]
-    public void P8_Failing_Registration_Advises_Once_And_Is_Retried()
+    public void Failing_Registration_Advises_Once_And_Is_Retried()
     {
         Host.Device("tablet_mode 1;sensor_platform 0;acceleration 1 0 0");
         Open();

@@ -6,7 +6,7 @@ using EvvoTra;
 using Microsoft.Win32;
 using Xunit;
 
-/// <summary>The shared classes' public calls (L1, L2) and the rules that the jobs rest on.</summary>
+/// <summary>The shared classes' public calls and the rules that the jobs rest on.</summary>
 public class Rules
 {
     AutomaticScreenRotation Rotation = new AutomaticScreenRotation();
@@ -20,7 +20,7 @@ public class Rules
     }
 
     [Fact]
-    public void L1_Check_Screen_Orientation_Turns_At_Once_Past_30_Degrees()
+    public void Check_Screen_Orientation_Turns_At_Once_Past_30_Degrees()
     {
         Assert.Equal("Screen_Rotation_270\nScreen_Rotation_180\n", Host.Driver(() =>
         {
@@ -31,7 +31,7 @@ public class Rules
     }
 
     [Fact]
-    public void L2_Registry_Values_Are_Written_Read_And_Compared_As_They_Are()
+    public void Registry_Values_Are_Written_Read_And_Compared_As_They_Are()
     {
         Registro.Registry_Set(Registry.CurrentUser, Host.Key, "Display_Enable", "Disable");
         Assert.Equal("Disable", Registro.Registry_Get(Registry.CurrentUser, Host.Key, "Display_Enable", ""));
