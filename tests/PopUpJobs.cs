@@ -196,7 +196,7 @@ public class PopUpJobs : IDisposable
             Thread ui = new Thread(() => Application.Run(form)) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
-            Func<bool> up = () => form.Visible && form.Bottom <= area.Bottom + 5;
+            Func<bool> up = () => form.Visible && form.Top > area.Bottom - form.Height && form.Bottom <= area.Bottom + 5;
             try
             {
                 if (!SpinWait.SpinUntil(up, 10000)) return "";
